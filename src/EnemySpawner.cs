@@ -5,7 +5,7 @@ using System.Linq;
 
 /// <summary>
 /// Hands spawn-point colliders a queued enemy spec or a recycled zombie, then instantiates or
-/// reactivates them one at a time, keeping no more than about MaxSpawn alive.
+/// reactivates them one at a time, keeping no more than MaxSpawn alive.
 /// </summary>
 public class EnemySpawner : MonoBehaviour {
 	public const string PLAYER_SETUP_TAG = "PlayerSetup";
@@ -108,9 +108,8 @@ public class EnemySpawner : MonoBehaviour {
 
 			if(_GameMode == GameMode.Destination){
 				// Destination levels pick a spec without removing it, so they can spawn without
-				// end. With an int upper bound Range excludes the maximum, so the last spec is
-				// never picked, and a single spec always gives index 0.
-				enemy = enemies.ElementAt(UnityEngine.Random.Range(0, enemies.Count-1));
+				// end. With an int upper bound Range excludes the maximum.
+				enemy = enemies.ElementAt(UnityEngine.Random.Range(0, enemies.Count));
 			}else{
 				enemy = enemies.First ();
 				enemies.Remove (enemy);
@@ -143,9 +142,7 @@ public class EnemySpawner : MonoBehaviour {
 		// Kill levels stop once every spec has been killed. Destination levels run until the scene
 		// ends, and the tutorial spawns nothing.
 		while ((KilledEnemies < TotalEnemies || _GameMode == GameMode.Destination) && !Constants.IsTutorial) {
-			// The check is <=, so live enemies can reach MaxSpawn + 1; for example with MaxSpawn
-			// 3, 3 alive still lets one more spawn.
-			if(ColliderMapping.Count > 0 && (SpawnedEnemies - KilledEnemies) <= MaxSpawn){
+			if(ColliderMapping.Count > 0 && (SpawnedEnemies - KilledEnemies) < MaxSpawn){
 				var map = ColliderMapping.ElementAt (0);
 				Collider key = map.Key;
 				var enemy = map.Value;
@@ -164,7 +161,7 @@ public class EnemySpawner : MonoBehaviour {
 				SpawnedEnemies++;
 				// Each spawn is followed by SpawnInterval seconds plus the 0.1 s poll below.
 				yield return new WaitForSeconds (SpawnInterval);
-			}else if(RecycledMapping.Count > 0 && (SpawnedEnemies - KilledEnemies) <= MaxSpawn){
+			}else if(RecycledMapping.Count > 0 && (SpawnedEnemies - KilledEnemies) < MaxSpawn){
 				var map = RecycledMapping.ElementAt (0);
 				Collider key = map.Key;
 				GameObject enemy = map.Value;
