@@ -33,7 +33,7 @@ public abstract class SceneTest {
 	}
 
 	protected static List<Zombie> Zombies(){
-		return Engine.Find<Zombie> ().ToList ();
+		return Engine.Find<Zombie> ();
 	}
 
 	protected static PlayerControl.AnimState State(Level l){

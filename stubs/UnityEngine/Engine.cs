@@ -24,7 +24,7 @@ namespace UnityEngine
 			public bool endOfFrame;
 		}
 
-		internal static IEnumerable<T> Find<T>()
+		internal static List<T> Find<T>()
 		{
 			return scene.Where(g => g.activeInHierarchy).SelectMany(g => g.components.OfType<T>()).ToList();
 		}
@@ -92,20 +92,15 @@ namespace UnityEngine
 		// A trigger that starts or stops overlapping another collider tells both objects.
 		static void Triggers()
 		{
-			var boxes = Find<BoxCollider>().ToList();
+			var boxes = Find<BoxCollider>();
 			var now = new HashSet<(BoxCollider, BoxCollider)>();
 			for (int i = 0; i < boxes.Count; i++)
 				for (int j = i + 1; j < boxes.Count; j++)
-					if ((boxes[i].isTrigger || boxes[j].isTrigger) && Overlap(boxes[i], boxes[j])) now.Add((boxes[i], boxes[j]));
+					if ((boxes[i].isTrigger || boxes[j].isTrigger) && Enumerable.Range(0, 3).All(k => boxes[i].min[k] < boxes[j].max[k] && boxes[j].min[k] < boxes[i].max[k]))
+						now.Add((boxes[i], boxes[j]));
 			foreach (var p in now.Except(touching)) Tell(p, "OnTriggerEnter");
 			foreach (var p in touching.Except(now)) Tell(p, "OnTriggerExit");
 			touching = now;
-		}
-
-		static bool Overlap(BoxCollider a, BoxCollider b)
-		{
-			Vector3 amin = a.min, amax = a.max, bmin = b.min, bmax = b.max;
-			return amin.x < bmax.x && bmin.x < amax.x && amin.y < bmax.y && bmin.y < amax.y && amin.z < bmax.z && bmin.z < amax.z;
 		}
 
 		static void Tell((BoxCollider, BoxCollider) pair, string message)
