@@ -55,7 +55,6 @@ public class Level {
 		return Box (point, new Vector3 (0, 2, 0), new Vector3 (6, 4, 6), true);
 	}
 
-	// The level's one scene; the player starts at the PlayerSpecifications pose once the spawner starts.
 	public static Level Build(){
 		Engine.Reset ();
 		var l = new Level ();

@@ -69,7 +69,6 @@ public class EnemySpawner : MonoBehaviour {
 		playerSetup.transform.position = playerSpecifications.transform.position;
 		playerSetup.transform.rotation = playerSpecifications.transform.rotation;
 
-		// The static event keeps this handler registered; it is never removed here.
 		EnemyScript.OnEnemyKilled += OnEnemyKilled;
 
 		spawnPoints = GameObject.FindGameObjectWithTag (SPAWN_POINTS_TAG).GetComponentsInChildren<SpawnPoints> ();
@@ -129,11 +128,11 @@ public class EnemySpawner : MonoBehaviour {
 	}
 	
 	/// <summary>
-	/// A spec whose collider was left before spawning goes back to the end of the queue.
+	/// A spec whose collider was left before spawning goes back to the end of the queue, if it was taken out.
 	/// </summary>
 	public void RemovePoint(Collider collider){
 		if(ColliderMapping.ContainsKey(collider)){
-			enemies.Add(ColliderMapping[collider]);
+			if(_GameMode != GameMode.Destination) enemies.Add(ColliderMapping[collider]);
 			ColliderMapping.Remove(collider);
 		}
 	}
@@ -189,5 +188,9 @@ public class EnemySpawner : MonoBehaviour {
 
 	void OnEnemyKilled(){
 		KilledEnemies++;
+	}
+
+	void OnDestroy () {
+		EnemyScript.OnEnemyKilled -= OnEnemyKilled;
 	}
 }

@@ -40,6 +40,9 @@ public class LevelTests : SceneTest {
 	[Fact]
 	public void LeavingBeforeTheSpawnPutsTheSpecLast(){
 		var l = Play ();
+		l.Spawner.AddPoint (l.SpawnPoints [0]);
+		l.Spawner.RemovePoint (l.SpawnPoints [0]);
+		Assert.Equal (2, ((dynamic)Field (l.Spawner, "enemies").GetValue (l.Spawner)).Count);
 		l.Spawner._GameMode = EnemySpawner.GameMode.Kill;
 		l.Spawner.AddPoint (l.SpawnPoints [0]);
 		l.Spawner.RemovePoint (l.SpawnPoints [0]);
@@ -63,6 +66,7 @@ public class LevelTests : SceneTest {
 
 	[Fact]
 	public void KillLevelsBringBackRecycledZombiesUntilEverySpecIsKilled(){
+		var old = Play ();
 		var l = Play ();
 		l.Spawner._GameMode = EnemySpawner.GameMode.Kill;
 		l.Spawner.SpawnInterval = 0;
@@ -84,6 +88,7 @@ public class LevelTests : SceneTest {
 		l.Spawner.AddPoint (l.SpawnPoints [0]);
 		Engine.Run (0.5f);
 		Assert.False (zombie.gameObject.activeSelf);
+		Assert.Equal (0, Field (old.Spawner, "KilledEnemies").GetValue (old.Spawner));
 	}
 
 	[Fact]

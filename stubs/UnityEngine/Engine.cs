@@ -33,6 +33,7 @@ namespace UnityEngine
 		public static void Reset()
 		{
 			foreach (var b in Find<Behaviour>().Where(b => b.enabled)) b.Call("OnDisable");
+			foreach (var b in Find<Behaviour>()) b.Call("OnDestroy");
 			scene.Clear();
 			routines.Clear();
 			touching.Clear();
