@@ -43,7 +43,6 @@ public class Level {
 		Box (zombie, new Vector3 (0, 0.8f, 0), new Vector3 (1, 1.6f, 1), false);
 		zombie.AddComponent<Zombie> ();
 		zombie.AddComponent<EnemyScript> ().Health = 100;
-		zombie.AddComponent<NavMeshAgent> ();
 		zombie.AddComponent<Animator> ();
 		Box (Add ("Head", zombie.transform, new Vector3 (0, 1.8f, 0), "Head"), Vector3.zero, new Vector3 (0.5f, 0.4f, 0.5f), false);
 		Resources.Register ("Enemies/" + EnemySpawner.EnemyPrefabPathMapping [enemy], zombie);

@@ -79,7 +79,7 @@ public class EnemySpawner : MonoBehaviour {
 			// Several specs can share a prefab type, so each type is loaded into the map only
 			// once.
 			if(!EnemyPrefabMapping.ContainsKey(enemy._Enemy)){
-				EnemyPrefabMapping.Add(enemy._Enemy, enemyPrefab as GameObject);
+				EnemyPrefabMapping.Add(enemy._Enemy, enemyPrefab);
 			}
 		}
 		// The kill target is fixed here, before AddPoint starts removing specs from the queue.
@@ -148,8 +148,7 @@ public class EnemySpawner : MonoBehaviour {
 				
 				GameObject enemyObject = Instantiate (EnemyPrefabMapping[enemy._Enemy], key.transform.position, enemy.transform.rotation) as GameObject;
 				
-				var navmeshAgent = (NavMeshAgent)enemyObject.GetComponent<UnityEngine.NavMeshAgent> ();
-				var zombie = (Zombie)enemyObject.GetComponent<Zombie> ();
+				var zombie = enemyObject.GetComponent<Zombie> ();
 				
 				ColliderMapping.Remove (key);
 				
@@ -166,8 +165,8 @@ public class EnemySpawner : MonoBehaviour {
 				GameObject enemy = map.Value;
 
 				RecycledMapping.Remove (key);
-				enemy.gameObject.SetActive (true);
-				enemy.gameObject.transform.position = key.transform.position;
+				enemy.SetActive (true);
+				enemy.transform.position = key.transform.position;
 				
 				SpawnedEnemies++;
 				yield return new WaitForSeconds (SpawnInterval);
@@ -181,7 +180,7 @@ public class EnemySpawner : MonoBehaviour {
 	/// Recycling lowers SpawnedEnemies, so a pooled zombie counts again when it is reactivated.
 	/// </summary>
 	public void RecycleGameObject(GameObject zombie){
-		zombie.gameObject.SetActive (false);
+		zombie.SetActive (false);
 		Recycled.Add (zombie);
 		SpawnedEnemies--;
 	}

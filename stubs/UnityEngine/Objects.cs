@@ -64,7 +64,6 @@ namespace UnityEngine
 		public bool activeSelf { get; internal set; }
 		public bool activeInHierarchy { get { return activeSelf && (transform.parent == null || transform.parent.gameObject.activeInHierarchy); } }
 		public Transform transform { get { return (Transform)components[0]; } }
-		public GameObject gameObject { get { return this; } }
 
 		internal T Attach<T>(T component) where T : Component
 		{
@@ -255,8 +254,6 @@ namespace UnityEngine
 	{
 		public string text;
 	}
-
-	public class NavMeshAgent : Behaviour { }
 
 	public class CharacterController : Collider { }
 }
