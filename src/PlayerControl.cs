@@ -38,14 +38,14 @@ public class PlayerControl : MonoBehaviour
 
     bool isAiming = false;
     public CameraFollowExample cam;
-    AnimState currAnimt = AnimState.Idle;
+    AnimState currAnimState = AnimState.Idle;
 
-    Quaternion TargetRotatin;
+    Quaternion TargetRotation;
 
     private MouseLook _MouseLook;
 
     private HudScript hud;
-    float AimAngeloffset = 30;
+    float AimAngleOffset = 30;
     // Use this for initialization
     void Start()
     {
@@ -58,18 +58,18 @@ public class PlayerControl : MonoBehaviour
         MovementJoystick.ControllerMovedEvent += OnJoyStickMoved;
         MovementJoystick.FingerLiftedEvent += OnJoyStickFingerLift;
         MovementJoystick.FingerTouchedEvent += OnJoyStickFingerDown;
-        TargetRotatin = transform.rotation;
+        TargetRotation = transform.rotation;
         hud = FindObjectOfType<HudScript>();
     }
 
-    private void OnJoyStickMoved(Vector3 movement, CNAbstractController arg2)
+    private void OnJoyStickMoved(Vector3 movement, CNAbstractController controller)
     {
         if (!isAiming)
         {
             // The joystick's 2D input becomes a ground-plane facing, then is offset by the camera
             // yaw so it moves relative to the camera.
-            TargetRotatin = Quaternion.LookRotation(new Vector3(movement.x, 0.0f, movement.y) - new Vector3(0, 0, 0));
-            TargetRotatin.eulerAngles += new Vector3(0f, cameraPivot.eulerAngles.y, 0f);
+            TargetRotation = Quaternion.LookRotation(new Vector3(movement.x, 0.0f, movement.y) - new Vector3(0, 0, 0));
+            TargetRotation.eulerAngles += new Vector3(0f, cameraPivot.eulerAngles.y, 0f);
         }
         // Clears vertical drift of the animated model so it stays on the player's ground level.
         if (playerAnimator.gameObject.transform.localPosition.y > 0.01)
@@ -83,19 +83,19 @@ public class PlayerControl : MonoBehaviour
     /// Aim offset is 30 for standing poses and 0 while moving; this pairing is mirrored in
     /// finger-down and Aim.
     /// </summary>
-    private void OnJoyStickFingerLift(CNAbstractController arg2)
+    private void OnJoyStickFingerLift(CNAbstractController controller)
     {
 
         stopMovement = true;
         if (!isAiming)
         {
-            AimAngeloffset = 0;
+            AimAngleOffset = 0;
             setPlayAnimState(AnimState.Idle);
         }
         else
         {
             setPlayAnimState(AnimState.Aim);
-            AimAngeloffset = 30;
+            AimAngleOffset = 30;
         }
     }
 
@@ -106,20 +106,20 @@ public class PlayerControl : MonoBehaviour
 
 
 
-    private void OnJoyStickFingerDown(CNAbstractController arg2)
+    private void OnJoyStickFingerDown(CNAbstractController controller)
     {
         stopMovement = false;
 
         if (!isAiming)
         {
-            AimAngeloffset = 30;
+            AimAngleOffset = 30;
             setPlayAnimState(AnimState.Run);
         }
         else
         {
 
             setPlayAnimState(AnimState.Walk);
-            AimAngeloffset = 0;
+            AimAngleOffset = 0;
 
         }
     }
@@ -134,7 +134,7 @@ public class PlayerControl : MonoBehaviour
                 // Running always moves along the current facing while it slerps 5% per physics
                 // step toward the joystick direction.
                 transform.Translate(transform.forward * Time.deltaTime * runSpeed, Space.World);
-                transform.rotation = Quaternion.Slerp(transform.rotation, TargetRotatin, .05f);
+                transform.rotation = Quaternion.Slerp(transform.rotation, TargetRotation, .05f);
 
             }
             else
@@ -157,7 +157,7 @@ public class PlayerControl : MonoBehaviour
         if (isAiming)
         {
             // While aiming, the body follows the camera pivot, plus the pose offset.
-            transform.localEulerAngles = new Vector3(cameraPivot.eulerAngles.x, cameraPivot.eulerAngles.y + AimAngeloffset, cameraPivot.eulerAngles.z);
+            transform.localEulerAngles = new Vector3(cameraPivot.eulerAngles.x, cameraPivot.eulerAngles.y + AimAngleOffset, cameraPivot.eulerAngles.z);
         }
     }
 
@@ -166,15 +166,15 @@ public class PlayerControl : MonoBehaviour
         if (!isAiming)
         {
             isAiming = true;
-            transform.localEulerAngles = new Vector3(cameraPivot.eulerAngles.x, cameraPivot.eulerAngles.y + AimAngeloffset, cameraPivot.eulerAngles.z);
-            if (currAnimt == AnimState.Run)
+            transform.localEulerAngles = new Vector3(cameraPivot.eulerAngles.x, cameraPivot.eulerAngles.y + AimAngleOffset, cameraPivot.eulerAngles.z);
+            if (currAnimState == AnimState.Run)
             {
-                AimAngeloffset = 0;
+                AimAngleOffset = 0;
                 setPlayAnimState(AnimState.Walk);
             }
-            else if (currAnimt == AnimState.Idle)
+            else if (currAnimState == AnimState.Idle)
             {
-                AimAngeloffset = 30;
+                AimAngleOffset = 30;
                 setPlayAnimState(AnimState.Aim);
             }
             cam.AimView();
@@ -186,12 +186,12 @@ public class PlayerControl : MonoBehaviour
         }
         else
         {
-            if (currAnimt == AnimState.Aim)
+            if (currAnimState == AnimState.Aim)
             {
                 setPlayAnimState(AnimState.Idle);
                 isAiming = false;
             }
-            else if (currAnimt == AnimState.Walk)
+            else if (currAnimState == AnimState.Walk)
             {
                 setPlayAnimState(AnimState.Run);
                 // Leaving aim while walking keeps isAiming true for 0.5 s, so FixedUpdate keeps
@@ -211,7 +211,7 @@ public class PlayerControl : MonoBehaviour
 
     void setPlayAnimState(AnimState state)
     {
-        currAnimt = state;
+        currAnimState = state;
         playerAnimator.SetInteger("State", (int)state);
     }
     public void Fire()
