@@ -68,7 +68,7 @@ public class PlayerControl : MonoBehaviour
         {
             // The joystick's 2D input becomes a ground-plane facing, then is offset by the camera
             // yaw so it moves relative to the camera.
-            TargetRotation = Quaternion.LookRotation(new Vector3(movement.x, 0.0f, movement.y) - new Vector3(0, 0, 0));
+            TargetRotation = Quaternion.LookRotation(new Vector3(movement.x, 0.0f, movement.y));
             TargetRotation.eulerAngles += new Vector3(0f, cameraPivot.eulerAngles.y, 0f);
         }
         // Clears vertical drift of the animated model so it stays on the player's ground level.
