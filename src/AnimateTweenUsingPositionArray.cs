@@ -5,7 +5,7 @@ public class AnimateTweenUsingPositionArray : MonoBehaviour {
 	public Vector3[] Positions;
 	public float Duration = 0.3f;
 
-	public void MoveToPostion(int index, bool instant = false, float delay = 0f){
+	public void MoveToPosition(int index, bool instant = false, float delay = 0f){
 		StartCoroutine (Move (Positions [index], instant, delay));
 	}
 

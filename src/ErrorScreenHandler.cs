@@ -15,14 +15,14 @@ public class ErrorScreenHandler : MonoBehaviour
     {
         errorTxt.text = message;
         retryCall = retryFunction;
-        GetComponent<AnimateTweenUsingPositionArray>().MoveToPostion(0);
+        GetComponent<AnimateTweenUsingPositionArray>().MoveToPosition(0);
     }
 
     public void HideErrorScreen()
     {
         // Pressing retry later then cannot rerun the old action.
         retryCall = delegate {};
-        GetComponent<AnimateTweenUsingPositionArray>().MoveToPostion(1);
+        GetComponent<AnimateTweenUsingPositionArray>().MoveToPosition(1);
     }
 
     void ErrorRetryPressed()

@@ -17,13 +17,13 @@ public class RateUsScript : MonoBehaviour
         menu.SetIgnoreInput(false);
         Application.OpenURL("market://details?id=com.example.game");
         PreferenceManager.HasRatedUs = true;
-        self.MoveToPostion(1, false, 0f);
+        self.MoveToPosition(1, false, 0f);
     }
 
     public void OnMayBe()
     {
         menu.SetIgnoreInput(false);
-        self.MoveToPostion(1, false, 0f);
+        self.MoveToPosition(1, false, 0f);
     }
 
     public void OnDontShow()
@@ -31,6 +31,6 @@ public class RateUsScript : MonoBehaviour
         menu.SetIgnoreInput(false);
         // Stored the same way as a rating, so later code cannot tell "Yes" from "Don't show".
         PreferenceManager.HasRatedUs = true;
-        self.MoveToPostion(1, false, 0f);
+        self.MoveToPosition(1, false, 0f);
     }
 }
